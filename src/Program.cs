@@ -20,14 +20,15 @@ namespace Dbasic{
                 CEnhancedObject = new Dbasic.EnhancedControls.CEnhancedObject(this);
                 this.Other = new Other(this);
                 tdRunning = System.Threading.Thread.CurrentThread;
-                // CodeBase is a URI, so the directory comes back with a "file:\" prefix rather
-                // than as a plain path.
+                // CodeBase is a URI, so the directory comes back with a "file:\" prefix (under Mono,
+                // "file:/") rather than as a plain path.
                 b4pdir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
                 cPPC = "true";
-                // The prefix is six characters long. Only when it is present and the OS is not
-                // Windows CE does cPPC become "false"; otherwise it stays "true".
-                if (b4pdir.StartsWith("file:\\")) {
-                    b4pdir = b4pdir.Remove(0, 6);
+                // The prefix is six characters long ("file:" under Mono, where the path itself
+                // starts with "/"). Only when it is present and the OS is not Windows CE does cPPC
+                // become "false"; otherwise it stays "true".
+                if (b4pdir.StartsWith("file:")) {
+                    b4pdir = b4pdir.Remove(0, b4pdir.StartsWith("file:\\") ? 6 : 5);
                     if (Environment.OSVersion.Platform != PlatformID.WinCE) {
                         cPPC = "false";
                     }
