@@ -327,9 +327,9 @@ namespace Dbasic
                 __main_cheer();
                 __main_play("getstarted");
                 __main_started = "true";
-                t7 = "1";
-                // Ranks are set from index 1 up to and including the player count.
-                double loop40 = (__main_players == "" ? 0 : double.Parse(__main_players,cul));
+                t7 = "0";
+                // Ranks are set for every player, from index 0 to the player count minus one.
+                double loop40 = (__main_players == "" ? 0 : double.Parse(__main_players,cul)) - 1;
                 for(double iLoop11 =double.Parse(t7,cul); iLoop11 <= loop40;iLoop11++)
                 {
                     ((string[])var__main_rank)[(int)(t7 == "" ? 0 : double.Parse(t7,cul))] = "1";
@@ -1394,10 +1394,11 @@ namespace Dbasic
         {
             try
             {
-                // A single player only fills slot 0. The score slot is not set here.
+                // A single player only fills slot 0, the name and the score.
                 if (LCompareEqual(__main_players, "1"))
                 {
                     ((string[])var__main_playername)[0] = var__main_pl;
+                    ((string[])var__main_score)[0] = "0";
                     __main_getphrases();
                     return "";
                 }
@@ -1993,17 +1994,17 @@ namespace Dbasic
                                     if ((__main_b == "" ? 0 : double.Parse(__main_b,cul)) >= 0 && CompareEqual(__main_b, __main_e))
                                     {
                                         ((string[])var__main_hits)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] = ((((string[])var__main_hits)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_hits)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_hits)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) + 1).ToString(cul);
-                                        // The scoreboard is rebuilt before the score goes up, so
-                                        // it shows the totals from before this match.
+                                        ((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] = ((((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) + 1).ToString(cul);
+                                        // The scoreboard is rebuilt after the score goes up, so
+                                        // it shows the totals including this match.
                                         __main_scoreboard.Text = "";
                                         t23 = "0";
-                                        double loop56 = __main_players == "" ? 0 : double.Parse(__main_players,cul);
+                                        double loop56 = (__main_players == "" ? 0 : double.Parse(__main_players,cul)) - 1;
                                         for(double iLoop27 =double.Parse(t23,cul); iLoop27 <= loop56;iLoop27++)
                                         {
                                             __main_scoreboard.Text = __main_scoreboard.Text + ((string[])var__main_playername)[(int)(t23 == "" ? 0 : double.Parse(t23,cul))] + ": " + ((string[])var__main_score)[(int)(t23 == "" ? 0 : double.Parse(t23,cul))] + ". ";
                                             t23 = (iLoop27+1).ToString(cul);
                                         }
-                                        ((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] = ((((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_score)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) + 1).ToString(cul);
                                         ((string[])var__main_turns)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] = ((((string[])var__main_turns)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_turns)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_turns)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) + 1).ToString(cul);
                                         // Turns pass to the next player in order after a match
                                         // too.
@@ -2057,9 +2058,9 @@ namespace Dbasic
                                                         __main_play("Notbad");
                                                     }
                                                 }
-                                                // The limit here is strictly less than 50, so
-                                                // exactly 50 gets no laugh.
-                                                if ((((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) < 50)
+                                                // The same limit as the Enter report: 50 or less
+                                                // gets the laugh.
+                                                if ((((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == null ? 0 : double.Parse(((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))] == "" ? "0" : ((string[])var__main_accuracy)[(int)(__main_player == "" ? 0 : double.Parse(__main_player,cul))],cul)) <= 50)
                                                 {
                                                     __main_laugh();
                                                 }
