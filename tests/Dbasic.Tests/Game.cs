@@ -27,6 +27,12 @@ namespace Dbasic.Tests
         public readonly Form Form;
         /// <summary>The phrase number each letter played so far leads to.</summary>
         public readonly Dictionary<char, string> Phrase = new Dictionary<char, string>();
+        /// <summary>The letters of the pairs found.</summary>
+        public readonly HashSet<char> Used = new HashSet<char>();
+        /// <summary>The turns judged so far; the player whose turn it is is Names[Turns % count].</summary>
+        public int Turns;
+        public string[] Names;
+        public int[] Score;
 
         static Game()
         {
@@ -43,7 +49,7 @@ namespace Dbasic.Tests
             thread = new Thread(() => new b4p(new string[0]));
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Form = Until(() => Application.OpenForms.OfType<CEnhancedForm>().FirstOrDefault(), () => "the window");
+            Form = Until(() => Application.OpenForms.OfType<CEnhancedForm>().FirstOrDefault(f => !f.IsDisposed), () => "the window");
             window = Ui(() => Form.Handle.ToInt64());
         }
 
@@ -52,9 +58,9 @@ namespace Dbasic.Tests
             get { return thread.IsAlive; }
         }
 
-        public static T Until<T>(Func<T> probe, Func<string> what, int seconds = 20)
+        public static T Until<T>(Func<T> probe, Func<string> what)
         {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
+            DateTime end = DateTime.Now.AddSeconds(20);
             while (true)
             {
                 try
@@ -76,9 +82,15 @@ namespace Dbasic.Tests
             }
         }
 
+        /// <summary>Runs f on the program's thread, the only one that may touch its controls.</summary>
         public T Ui<T>(Func<T> f)
         {
-            return (T)Form.Invoke(f);
+            IAsyncResult call = Form.BeginInvoke(f);
+            if (!call.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)))
+            {
+                throw new TimeoutException("The program's thread is not answering.");
+            }
+            return (T)Form.EndInvoke(call);
         }
 
         // ---- keys, as a player types them ----
@@ -89,10 +101,19 @@ namespace Dbasic.Tests
             Xdotool("type --delay 30 -- \"" + text + "\"");
         }
 
+        /// <summary>Types the text into the focused box, waits until it shows there, then Enter.</summary>
         public void Enter(string text)
         {
             Type(text);
+            Until(() => Prompt == text, () => "\"" + text + "\" typed; the box shows \"" + Prompt + "\"");
             Xdotool("key Return");
+        }
+
+        /// <summary>Presses one key by its X name, such as Return.</summary>
+        public void Press(string key)
+        {
+            mark = output.Count;
+            Xdotool("key " + key);
         }
 
         private void Xdotool(string args)
@@ -144,6 +165,7 @@ namespace Dbasic.Tests
             Dialog();
             mark = output.Count;
             Ui(() => { DialogForm().Controls.OfType<Button>().First(b => b.Text == button).PerformClick(); return 0; });
+            Until(() => Ui(() => DialogForm() == null), () => "the message box to close");
         }
 
         // ---- what the sound stand-in plays ----
@@ -176,14 +198,16 @@ namespace Dbasic.Tests
         /// <summary>Registers as demo, names the players and chooses the phrase count.</summary>
         public void Demo(string phrases, params string[] names)
         {
+            Names = names;
+            Score = new int[names.Length];
             Shows("Please enter your user name");
             Enter("demo");
             Shows("Welcome to Phrase Madness! How many players?");
             Enter(names.Length.ToString());
-            foreach (string name in names)
+            for (int i = 0; i < names.Length; i++)
             {
-                Until(() => Prompt != null && Prompt.EndsWith("name."), () => "the name prompt");
-                Enter(name);
+                Shows(i == 0 ? "OK, player 1 enter your name." : "Player " + (i + 1) + ", please type your name.");
+                Enter(names[i]);
             }
             Shows("How many phrases do you want?");
             Enter(phrases);
@@ -198,26 +222,86 @@ namespace Dbasic.Tests
         }
 
         /// <summary>
-        /// Types the uppercase letter and then lowercase letters until one matches it, learning the
-        /// pairs from the clips played. Returns the matching lowercase letter.
+        /// Plays one turn: the uppercase letter, then the lowercase letter chosen from the phrase
+        /// number the uppercase one played. Waits until the turn is judged and returns whether
+        /// the pair matched.
         /// </summary>
+        public bool Turn(char upper, Func<string, char> choose)
+        {
+            string n = Letter(upper);
+            char lower = choose(n);
+            bool hit = Letter(lower) == n;
+            Until(() => Ui(() => DialogForm() != null) || Prompt.StartsWith("Not Correct...") || Prompt.EndsWith(", type an uppercase letter"), () => "the turn to end");
+            if (hit)
+            {
+                Used.Add(upper);
+                Used.Add(lower);
+                Score[Turns % Names.Length]++;
+            }
+            Turns++;
+            return hit;
+        }
+
+        public bool Judge(char upper, char lower)
+        {
+            return Turn(upper, n => lower);
+        }
+
+        /// <summary>
+        /// An unused lowercase letter: one known to lead to phrase n (or else to another phrase)
+        /// first, then one not yet heard.
+        /// </summary>
+        private char Choose(int phrases, string n, bool same)
+        {
+            return Enumerable.Range('a', phrases).Select(c => (char)c).Where(c => !Used.Contains(c)).OrderBy(c => !Phrase.ContainsKey(c) ? 1 : (Phrase[c] == n) == same ? 0 : 2).First();
+        }
+
+        /// <summary>Plays turns with the uppercase letter until its pair is found; returns it.</summary>
         public char Match(char upper, int phrases)
         {
-            while (true)
+            char lower = ' ';
+            while (!Turn(upper, n => lower = Choose(phrases, n, true)))
             {
-                string n = Letter(upper);
-                char lower = Enumerable.Range('a', phrases).Select(c => (char)c).Where(c => !Phrase.ContainsKey(c) || Phrase[c] == n).OrderBy(c => Phrase.ContainsKey(c) ? 0 : 1).First();
-                if (Letter(lower) == n)
+            }
+            return lower;
+        }
+
+        /// <summary>Plays a turn meant to miss; returns whether it missed.</summary>
+        public bool Miss(char upper, int phrases)
+        {
+            return !Turn(upper, n => Choose(phrases, n, false));
+        }
+
+        /// <summary>The scoreboard as the scores stand.</summary>
+        public string Scores
+        {
+            get { return string.Concat(Names.Select((name, i) => name + ": " + Score[i] + ". ")); }
+        }
+
+        /// <summary>
+        /// Starts a demo of 3 phrases for the players, No to hearing them, until the first turn,
+        /// A and a, comes out as wanted (the letters' pairs are shuffled anew each time).
+        /// </summary>
+        public static Game FirstTurn(bool hit, params string[] names)
+        {
+            for (int i = 0; ; i++)
+            {
+                Game game = new Game();
+                game.Demo("3", names);
+                game.Answer("No");
+                game.Shows(names[0] + ", enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.");
+                if (game.Judge('A', 'a') == hit || i == 40)
                 {
-                    return lower;
+                    return game;
                 }
-                Until(() => Prompt != null && Prompt.StartsWith("Not Correct..."), () => "the miss");
+                game.Dispose();
             }
         }
 
+        /// <summary>Closes what message box is open, then the window, and waits for the program to end.</summary>
         public void Dispose()
         {
-            for (int i = 0; i < 100 && thread.IsAlive; i++)
+            for (int i = 0; i < 50 && thread.IsAlive; i++)
             {
                 try
                 {
@@ -227,6 +311,10 @@ namespace Dbasic.Tests
                 {
                 }
                 thread.Join(200);
+            }
+            if (thread.IsAlive)
+            {
+                throw new TimeoutException("The program did not end when its window closed.");
             }
         }
 
