@@ -10,9 +10,7 @@ namespace Dbasic.Tests
         {
             using (Game game = new Game())
             {
-                game.Shows("Please enter your user name");
-                game.Enter("demo");
-                game.Shows("Welcome to Phrase Madness! How many players?");
+                game.Welcome();
                 game.Ui(() => { game.Form.Close(); return 0; });
                 Game.Until(() => !game.Running, () => "the program to end");
                 Assert.True(game.Form.IsDisposed);

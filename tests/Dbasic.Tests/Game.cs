@@ -19,7 +19,7 @@ namespace Dbasic.Tests
     public sealed class Game : IDisposable
     {
         public static readonly string Dir = Path.GetDirectoryName(typeof(b4p).Assembly.Location);
-        public const string RegKey = "software\\BelraLio\\PhraseMadness";
+        private const string RegKey = "software\\BelraLio\\PhraseMadness";
         private static readonly Output output = new Output();
         private readonly Thread thread;
         private readonly long window;
@@ -165,7 +165,32 @@ namespace Dbasic.Tests
             Dialog();
             mark = output.Count;
             Ui(() => { DialogForm().Controls.OfType<Button>().First(b => b.Text == button).PerformClick(); return 0; });
-            Until(() => Ui(() => DialogForm() == null), () => "the message box to close");
+            Until(() => !Running || Ui(() => DialogForm() == null), () => "the message box to close");
+            // The window manager gives the keyboard back to the window; now and then Mono misses
+            // that here, and a player then clicks into the input box, as this does.
+            DateTime end = DateTime.Now.AddSeconds(2);
+            while (Unfocused() && DateTime.Now < end)
+            {
+                Thread.Sleep(50);
+            }
+            if (Unfocused())
+            {
+                System.Drawing.Point at = Ui(() => Form.Controls.OfType<CEnhancedTextBox>().Where(b => b.Enabled && b.name != "__main_scoreboard").Select(b => b.PointToScreen(new System.Drawing.Point(b.Width / 2, b.Height / 2))).First());
+                Xdotool("mousemove " + at.X + " " + at.Y + " click 1");
+            }
+        }
+
+        /// <summary>Whether the window runs, with no message box open and no input box focused.</summary>
+        private bool Unfocused()
+        {
+            try
+            {
+                return Ui(() => DialogForm() == null && !Form.Controls.OfType<TextBox>().Any(b => b.Focused));
+            }
+            catch (InvalidOperationException)
+            {
+                return false;
+            }
         }
 
         // ---- what the sound stand-in plays ----
@@ -195,14 +220,22 @@ namespace Dbasic.Tests
 
         // ---- setting up a game ----
 
+        public const string FirstPrompt = ", enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.";
+
+        /// <summary>Registers as demo, up to the question how many players.</summary>
+        public void Welcome()
+        {
+            Shows("Please enter your user name");
+            Enter("demo");
+            Shows("Welcome to Phrase Madness! How many players?");
+        }
+
         /// <summary>Registers as demo, names the players and chooses the phrase count.</summary>
         public void Demo(string phrases, params string[] names)
         {
             Names = names;
             Score = new int[names.Length];
-            Shows("Please enter your user name");
-            Enter("demo");
-            Shows("Welcome to Phrase Madness! How many players?");
+            Welcome();
             Enter(names.Length.ToString());
             for (int i = 0; i < names.Length; i++)
             {
@@ -278,6 +311,16 @@ namespace Dbasic.Tests
             get { return string.Concat(Names.Select((name, i) => name + ": " + Score[i] + ". ")); }
         }
 
+        /// <summary>Starts a demo for the players, No to hearing the phrases, up to the first turn.</summary>
+        public static Game Start(string phrases, params string[] names)
+        {
+            Game game = new Game();
+            game.Demo(phrases, names);
+            game.Answer("No");
+            game.Shows(names[0] + FirstPrompt);
+            return game;
+        }
+
         /// <summary>
         /// Starts a demo of 3 phrases for the players, No to hearing them, until the first turn,
         /// A and a, comes out as wanted (the letters' pairs are shuffled anew each time).
@@ -286,10 +329,7 @@ namespace Dbasic.Tests
         {
             for (int i = 0; ; i++)
             {
-                Game game = new Game();
-                game.Demo("3", names);
-                game.Answer("No");
-                game.Shows(names[0] + ", enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.");
+                Game game = Start("3", names);
                 if (game.Judge('A', 'a') == hit || i == 40)
                 {
                     return game;

@@ -7,21 +7,10 @@ namespace Dbasic.Tests
     /// <summary>Turns, keys during play, the spoken numbers and the round end.</summary>
     public class PlayTests
     {
-        public const string FirstPrompt = ", enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.";
-
-        private static Game Start(string phrases, params string[] names)
-        {
-            Game game = new Game();
-            game.Demo(phrases, names);
-            game.Answer("No");
-            game.Shows(names[0] + FirstPrompt);
-            return game;
-        }
-
         [Fact]
         public void AMissLaughsAndPassesTheTurnAMatchScoresMovesTheLettersAndPassesIt()
         {
-            using (Game game = Start("10", "Ann", "Bob"))
+            using (Game game = Game.Start("10", "Ann", "Bob"))
             {
                 char upper = 'A';
                 while (!game.Miss(upper, 10))
@@ -46,7 +35,7 @@ namespace Dbasic.Tests
         [Fact]
         public void UsedOutOfRangeAndUppercaseLettersWhileAnEndingIsAwaitedAreRefused()
         {
-            using (Game game = Start("3", "Ann"))
+            using (Game game = Game.Start("3", "Ann"))
             {
                 game.Match('A', 3);
                 game.Type("A");
@@ -65,7 +54,7 @@ namespace Dbasic.Tests
         [Fact]
         public void EnterReportsNoTurnsBangShowsThePairSpaceReplaysItAndDigitsAreKeptFromPlay()
         {
-            using (Game game = Start("3", "Ann"))
+            using (Game game = Game.Start("3", "Ann"))
             {
                 game.Press("Return");
                 game.Heard("NoTurns");
@@ -110,7 +99,7 @@ namespace Dbasic.Tests
         [Fact]
         public void TheRoundEndsWithTheFinalScoresAndANewRoundKeepsThePlayers()
         {
-            using (Game game = Start("3", "Ann", "Bob"))
+            using (Game game = Game.Start("3", "Ann", "Bob"))
             {
                 game.Match('A', 3);
                 game.Match('B', 3);
@@ -124,7 +113,7 @@ namespace Dbasic.Tests
                 Assert.Equal(new[] { "Used Letters" }, game.List("usedletters"));
                 game.Enter("3");
                 game.Answer("No");
-                game.Shows("Ann" + FirstPrompt);
+                game.Shows("Ann" + Game.FirstPrompt);
             }
         }
 

@@ -6,19 +6,12 @@ namespace Dbasic.Tests
     /// <summary>The player count, the names and the phrase count, up to the first turn.</summary>
     public class SetupTests
     {
-        private static void Welcome(Game game)
-        {
-            game.Shows("Please enter your user name");
-            game.Enter("demo");
-            game.Shows("Welcome to Phrase Madness! How many players?");
-        }
-
         [Fact]
         public void StartupPlaysTheIntroAndMusicAndTheCountAsksForTheFirstName()
         {
             using (Game game = new Game())
             {
-                Welcome(game);
+                game.Welcome();
                 game.Heard("intro", "dreamy sky2");
                 game.Enter("2");
                 game.Shows("OK, player 1 enter your name.");
@@ -31,7 +24,7 @@ namespace Dbasic.Tests
         {
             using (Game game = new Game())
             {
-                Welcome(game);
+                game.Welcome();
                 game.Enter("abc");
                 game.Shows("Please enter a number from 1 to 10. How many players are playing?");
                 Assert.Contains("Enter a number please.", new[] { game.Box("first"), game.Box("second") });
@@ -45,7 +38,7 @@ namespace Dbasic.Tests
         {
             using (Game game = new Game())
             {
-                Welcome(game);
+                game.Welcome();
                 game.Enter("2");
                 game.Shows("OK, player 1 enter your name.");
                 game.Enter("Ann");
@@ -62,7 +55,7 @@ namespace Dbasic.Tests
         {
             using (Game game = new Game())
             {
-                Welcome(game);
+                game.Welcome();
                 game.Enter("10");
                 game.Heard("more");
                 game.Shows("OK, player 1 enter your name.");
@@ -76,7 +69,7 @@ namespace Dbasic.Tests
                 game.Shows("How many phrases do you want?");
                 game.Enter("3");
                 game.Answer("No");
-                game.Shows("P1, enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.");
+                game.Shows("P1" + Game.FirstPrompt);
             }
         }
 
@@ -96,7 +89,7 @@ namespace Dbasic.Tests
                     Assert.Matches("^[0-9]+b$", pairs[i]);
                     Assert.Equal(pairs[i].TrimEnd('b') + "e", pairs[i + 1]);
                 }
-                game.Shows("Ann, enter an uppercase letter, press , to record a comment, press . to record your name, press < to record the beginning of a new phrase, and press > to record its end.");
+                game.Shows("Ann" + Game.FirstPrompt);
             }
         }
 

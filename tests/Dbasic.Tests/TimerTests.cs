@@ -9,11 +9,8 @@ namespace Dbasic.Tests
         [Fact]
         public void AnIdlePlayerIsCalledWithTheCaseToTypeThenNagged()
         {
-            using (Game game = new Game())
+            using (Game game = Game.Start("3", "Ann"))
             {
-                game.Demo("3", "Ann");
-                game.Answer("No");
-                game.Shows("Ann" + PlayTests.FirstPrompt);
                 game.Letter('A');
                 game.Heard("player", "lower");
                 Game.Until(() => game.Played.Any(c => Regex.IsMatch(c, "^timer([1-9]|1[0-9]|2[0-4])$")), () => "one of timer1 to timer24");
