@@ -29,16 +29,17 @@ namespace Registry
         }
         public void SetStringValue(string subKey, string name, string value)
         {
-            using (RegistryKey key = root.CreateSubKey(subKey))
-            {
-                key.SetValue(name, value, RegistryValueKind.String);
-            }
+            SetValue(subKey, name, value, RegistryValueKind.String);
         }
         public void SetDWordValue(string subKey, string name, int value)
         {
+            SetValue(subKey, name, value, RegistryValueKind.DWord);
+        }
+        private void SetValue(string subKey, string name, object value, RegistryValueKind kind)
+        {
             using (RegistryKey key = root.CreateSubKey(subKey))
             {
-                key.SetValue(name, value, RegistryValueKind.DWord);
+                key.SetValue(name, value, kind);
             }
         }
         public void CreateSubKey(string parent, string name)
