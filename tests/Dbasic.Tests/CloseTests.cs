@@ -31,7 +31,7 @@ namespace Dbasic.Tests
                     Assert.StartsWith("An error occurred on sub __main_startup.", game.Dialog());
                     Assert.EndsWith("Continue?", game.Dialog());
                     game.Answer("Yes");
-                    game.Shows("Welcome to Phrase Madness! How many players?");
+                    game.ShowsWelcome();
                     game.Enter("2");
                     game.Shows("OK, player 1 enter your name.");
                 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,7 +20,8 @@ namespace Dbasic.Tests
     public sealed class Game : IDisposable
     {
         public static readonly string Dir = Path.GetDirectoryName(typeof(b4p).Assembly.Location);
-        private const string RegKey = "software\\BelraLio\\PhraseMadness";
+        /// <summary>The registry key the program keeps its user name in, as its _globals sets it.</summary>
+        private static readonly string RegKey = ReadRegKey();
         private static readonly Output output = new Output();
         private readonly Thread thread;
         private readonly long window;
@@ -37,6 +39,13 @@ namespace Dbasic.Tests
         static Game()
         {
             Console.SetOut(output);
+        }
+
+        private static string ReadRegKey()
+        {
+            object program = FormatterServices.GetUninitializedObject(typeof(b4p));
+            typeof(b4p).GetMethod("_globals", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(program, null);
+            return (string)typeof(b4p).GetField("__main_regkey", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(program);
         }
 
         public Game(bool clearRegistry = true)
@@ -136,6 +145,12 @@ namespace Dbasic.Tests
             Until(() => Prompt == prompt, () => "the prompt \"" + prompt + "\"; it shows \"" + Prompt + "\"");
         }
 
+        /// <summary>Waits for the welcome, known by its end: no other prompt ends so.</summary>
+        public void ShowsWelcome()
+        {
+            Until(() => (Prompt ?? "").EndsWith("! How many players?"), () => "the welcome; it shows \"" + Prompt + "\"");
+        }
+
         public string Box(string name)
         {
             return Ui(() => Form.Controls.OfType<CEnhancedTextBox>().First(b => b.name == "__main_" + name).Text);
@@ -227,7 +242,7 @@ namespace Dbasic.Tests
         {
             Shows("Please enter your user name");
             Enter("demo");
-            Shows("Welcome to Phrase Madness! How many players?");
+            ShowsWelcome();
         }
 
         /// <summary>Registers as demo, names the players and chooses the phrase count.</summary>

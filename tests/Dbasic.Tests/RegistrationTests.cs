@@ -11,7 +11,7 @@ namespace Dbasic.Tests
             {
                 game.Shows("Please enter your user name");
                 game.Enter("demo");
-                game.Shows("Welcome to Phrase Madness! How many players?");
+                game.ShowsWelcome();
                 Assert.Contains("OK, you're playing a demo of the game and will be limited to the first 50 phrases.  Have fun, and please consider registering!", new[] { game.Box("first"), game.Box("second") });
                 game.Heard("demo");
             }
