@@ -824,11 +824,11 @@ namespace Dbasic
                         {
                             return "";
                         }
-                        // If stripping zeros left a single digit, the loop runs again so the
-                        // one-digit step speaks it.
+                        // If stripping zeros left a single digit, the hundreds step has
+                        // already spoken it.
                         if (var__main_n.Length < 2)
                         {
-                            continue;
+                            return "";
                         }
                         if (this.Other.SubString(var__main_n, 0, 2) == "10")
                         {
@@ -1356,7 +1356,7 @@ namespace Dbasic
                         {
                             return var__main_dn;
                         }
-                        return this.Other.SubString(var__main_dn, (int)((t == "" ? 0 : double.Parse(t,cul)) - 1), (int)(var__main_dn.Length - (t == "" ? 0 : double.Parse(t,cul)) - 1));
+                        return this.Other.SubString(var__main_dn, (int)(t == "" ? 0 : double.Parse(t,cul)), (int)(var__main_dn.Length - (t == "" ? 0 : double.Parse(t,cul))));
                     }
                     t = (iLoop17+1).ToString(cul);
                 }
@@ -1769,8 +1769,8 @@ namespace Dbasic
                         __main_channel2.Volume =  8;
                     }
                 }
-                // "<" records a new beginning in the slot just after the existing pool, since
-                // totalphrases is the highest index.
+                // "<" records a new beginning under the index just after the existing pool,
+                // totalphrases + 1, since totalphrases is the highest index.
                 if (LCompareEqual(var__main_key, "<"))
                 {
                     if (LCompareEqual(__main_fullgame, "true"))
@@ -1785,10 +1785,10 @@ namespace Dbasic
                         {
                             __main_recording = "false";
                             __main_record.Stop();
-                            __main_record.Save(b4pdir + "\\sound\\" + ((string[])var__main_beginnings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav");
-                            System.IO.File.Copy(System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\" + ((string[])var__main_beginnings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav"), System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\user\\" + (t4 = ((string[])var__main_beginnings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))]) + ".wav"), true);
+                            __main_record.Save(b4pdir + "\\sound\\" + ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "b" + ".wav");
+                            System.IO.File.Copy(System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\" + ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "b" + ".wav"), System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\user\\" + (t4 = ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "b") + ".wav"), true);
                             htStreams.Add("_main_gamedata", new CStreamWriter (System.IO.Path.Combine(b4pdir, "Data.dat"), true, System.Text.Encoding.UTF8));
-                            ((System.IO.StreamWriter)htStreams["_main_gamedata"]).WriteLine(((string[])var__main_beginnings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav " + DateTime.Now.ToString(dateFormat, cul) + " " + DateTime.Now.ToString(timeFormat, cul));
+                            ((System.IO.StreamWriter)htStreams["_main_gamedata"]).WriteLine(((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "b" + ".wav " + DateTime.Now.ToString(dateFormat, cul) + " " + DateTime.Now.ToString(timeFormat, cul));
                             if (htStreams.Contains("_main_gamedata"))
                             {
                                 ((IStream)htStreams["_main_gamedata"]).Close();
@@ -1805,8 +1805,8 @@ namespace Dbasic
                         __main_play("sorry");
                     }
                 }
-                // ">" records the matching ending in the same slot and then raises totalphrases,
-                // so the new pair joins the pool in the next round.
+                // ">" records the matching ending under the same index and then raises
+                // totalphrases, so the new pair joins the pool in the next round.
                 if (LCompareEqual(var__main_key, ">"))
                 {
                     if (LCompareEqual(__main_fullgame, "true"))
@@ -1821,10 +1821,10 @@ namespace Dbasic
                         {
                             __main_recording = "false";
                             __main_record.Stop();
-                            __main_record.Save(b4pdir + "\\sound\\" + ((string[])var__main_endings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav");
-                            System.IO.File.Copy(System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\" + ((string[])var__main_endings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav"), System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\user\\" + (t3 = ((string[])var__main_endings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))]) + ".wav"), true);
+                            __main_record.Save(b4pdir + "\\sound\\" + ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "e" + ".wav");
+                            System.IO.File.Copy(System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\" + ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "e" + ".wav"), System.IO.Path.Combine(b4pdir, b4pdir + "\\sound\\user\\" + (t3 = ((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "e") + ".wav"), true);
                             htStreams.Add("_main_gamedata", new CStreamWriter (System.IO.Path.Combine(b4pdir, "Data.dat"), true, System.Text.Encoding.UTF8));
-                            ((System.IO.StreamWriter)htStreams["_main_gamedata"]).WriteLine(((string[])var__main_endings)[(int)(__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul))] + ".wav " + DateTime.Now.ToString(dateFormat, cul) + " " + DateTime.Now.ToString(timeFormat, cul));
+                            ((System.IO.StreamWriter)htStreams["_main_gamedata"]).WriteLine(((__main_totalphrases == "" ? 0 : double.Parse(__main_totalphrases,cul)) + 1).ToString(cul) + "e" + ".wav " + DateTime.Now.ToString(dateFormat, cul) + " " + DateTime.Now.ToString(timeFormat, cul));
                             if (htStreams.Contains("_main_gamedata"))
                             {
                                 ((IStream)htStreams["_main_gamedata"]).Close();
